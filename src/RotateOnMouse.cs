@@ -44,8 +44,8 @@ public class RotateOnMouse : MonoBehaviour {
     string currentToolTipText = string.Empty;
     private GUIStyle guiStyleFore, guiStyleBack;
     object clickedObject;
-    Transform lastParentTransform;
-    Transform lastCameraPosition;
+    Vector3 lastParentPosition, lastCameraPosition;
+    Quaternion lastParentRotation, lastCameraRotation;
     object lastX;
     object lastY;
 
@@ -60,10 +60,11 @@ public class RotateOnMouse : MonoBehaviour {
             return;
         // The bottom 50 pixels of the screen hold the menu, so input there never moves the camera.
         if (Input.mousePosition.y > 50) { // check for mouse click in menu
-            // These hold references to live Transforms, not copies, so moveCameraToProxy's restore
-            // reads the current values; only lastX and lastY keep the angles from this frame.
-            lastParentTransform = transform;
-            lastCameraPosition = Camera.main.transform;
+            // Copies of this frame's pivot, camera and angles, for moveCameraToProxy to restore.
+            lastParentPosition = transform.position;
+            lastParentRotation = transform.rotation;
+            lastCameraPosition = Camera.main.transform.position;
+            lastCameraRotation = Camera.main.transform.rotation;
             lastX = x;
             lastY = y;
 
@@ -204,10 +205,10 @@ public class RotateOnMouse : MonoBehaviour {
     public virtual void moveCameraToProxy() {
         if (camProxy.transform.position.y <= absoluteMinCameraPosition) {
             // minimum height reached , return to last position.
-            transform.position = lastParentTransform.position;
-            transform.rotation = lastParentTransform.rotation;
-            Camera.main.transform.position = lastCameraPosition.position;
-            Camera.main.transform.rotation = lastCameraPosition.rotation;
+            transform.position = lastParentPosition;
+            transform.rotation = lastParentRotation;
+            Camera.main.transform.position = lastCameraPosition;
+            Camera.main.transform.rotation = lastCameraRotation;
             // lastX and lastY are boxed floats, so they must be unboxed as float.
             x = (float)((float)lastX);
             y = (float)((float)lastY);
