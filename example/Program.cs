@@ -108,7 +108,7 @@ public static class Program {
         return picture;
     }
 
-    /// <summary>One typed command: mouse X Y, down KEY, up KEY, scroll D, touch X Y PHASE,
+    /// <summary>One typed command: mouse X Y, down KEY, up KEY, scroll D, touch X Y PHASE [FINGER],
     /// frame [N] [DT], show NAME, gui.</summary>
     public static void Do(string line) {
         string[] word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -118,7 +118,7 @@ public static class Program {
             case "down": Input.Press(Enum.Parse<KeyCode>(word[1])); break;
             case "up": Input.Release(Enum.Parse<KeyCode>(word[1])); break;
             case "scroll": Input.Scroll(Number(1, 0)); break;
-            case "touch": Input.AddTouch(Number(1, 0), Number(2, 0), Enum.Parse<TouchPhase>(word[3])); break;
+            case "touch": Input.AddTouch(Number(1, 0), Number(2, 0), Enum.Parse<TouchPhase>(word[3]), (int)Number(4, 0)); break;
             case "frame":
                 for (int n = (int)Number(1, 1); n > 0 && !Application.quit; n--) Application.Frame(Number(2, 1 / 60f));
                 break;
@@ -130,7 +130,7 @@ public static class Program {
                 GUI.drawn.ForEach(Console.WriteLine);
                 Console.WriteLine(Screen.showCursor ? "cursor shown" : "cursor hidden");
                 break;
-            default: Console.WriteLine("commands: mouse X Y, down KEY, up KEY, scroll D, touch X Y PHASE, frame [N] [DT], show NAME, gui"); break;
+            default: Console.WriteLine("commands: mouse X Y, down KEY, up KEY, scroll D, touch X Y PHASE [FINGER], frame [N] [DT], show NAME, gui"); break;
         }
     }
 }

@@ -23,8 +23,8 @@ public class TouchInput1 : MonoBehaviour {
     public float y;
     public float x;
     /// <summary>
-    /// These fields are shared by every touch in the loop, so several fingers at once overwrite
-    /// each other's swipe state.
+    /// These fields follow one finger at a time (swipeFinger), so several fingers at once do not
+    /// overwrite each other's swipe state.
     /// </summary>
     public float startSwipeX;
     public float startSwipeY;
@@ -33,6 +33,7 @@ public class TouchInput1 : MonoBehaviour {
 
     public bool nowSwipingX;
     public bool nowSwipingY;
+    private int swipeFinger = -1;
 
     public int minXSwipe = 30;
     public int minYSwipe = 30;
@@ -71,10 +72,15 @@ public class TouchInput1 : MonoBehaviour {
                 nowSwipingX = false;
                 nowSwipingY = false;
                 startTouchTime = Time.time;
+                swipeFinger = Input.touches[i].fingerId;
             }
+            // The swipe fields follow one finger, the last to touch; when a finger lifts, the next
+            // one seen takes them over.
+            if (swipeFinger < 0)
+                swipeFinger = Input.touches[i].fingerId;
 
 
-            if (Input.touches[i].phase != TouchPhase.Ended && Input.touches[i].phase != TouchPhase.Canceled) {
+            if (Input.touches[i].phase != TouchPhase.Ended && Input.touches[i].phase != TouchPhase.Canceled && Input.touches[i].fingerId == swipeFinger) {
                 // check if the touch is a swipe motion
 
                 // horizontal swipe
@@ -140,6 +146,7 @@ public class TouchInput1 : MonoBehaviour {
                 print("Touch ended");
                 nowSwipingX = false;
                 nowSwipingY = false;
+                swipeFinger = -1;
 
             }
         }

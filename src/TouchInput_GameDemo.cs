@@ -29,6 +29,7 @@ public class TouchInput_GameDemo : MonoBehaviour {
 
     public bool nowSwipingX;
     public bool nowSwipingY;
+    private int swipeFinger = -1;
 
     public int minXSwipe = 30;
     public int minYSwipe = 30;
@@ -52,7 +53,7 @@ public class TouchInput_GameDemo : MonoBehaviour {
 
     public virtual void Update() {
 
-        // Swipe fields are shared, so multiple fingers overwrite each other.
+        // Swipe fields follow one finger at a time, so multiple fingers do not overwrite each other.
         for (int i = 0; i < Input.touches.Length; i++) {
             // store the position of the touch to the variable.
             touchPositionX = Input.touches[i].position.x;
@@ -67,10 +68,15 @@ public class TouchInput_GameDemo : MonoBehaviour {
                 nowSwipingX = false;
                 nowSwipingY = false;
                 startTouchTime = Time.time;
+                swipeFinger = Input.touches[i].fingerId;
             }
+            // The swipe fields follow one finger, the last to touch; when a finger lifts, the next
+            // one seen takes them over.
+            if (swipeFinger < 0)
+                swipeFinger = Input.touches[i].fingerId;
 
 
-            if (Input.touches[i].phase != TouchPhase.Ended && Input.touches[i].phase != TouchPhase.Canceled) {
+            if (Input.touches[i].phase != TouchPhase.Ended && Input.touches[i].phase != TouchPhase.Canceled && Input.touches[i].fingerId == swipeFinger) {
                 // check if the touch is a swipe motion
 
                 // horizontal swipe
@@ -135,6 +141,7 @@ public class TouchInput_GameDemo : MonoBehaviour {
                 print("Touch ended");
                 nowSwipingX = false;
                 nowSwipingY = false;
+                swipeFinger = -1;
 
             }
         }

@@ -10,6 +10,7 @@ namespace UnityEngine {
     public struct Touch {
         public Vector2 position;
         public TouchPhase phase;
+        public int fingerId;
     }
 
     public static class Screen {
@@ -39,8 +40,8 @@ namespace UnityEngine {
 
         public static void Scroll(float delta) => nextWheel += delta;
 
-        public static void AddTouch(float x, float y, TouchPhase phase) =>
-            nextTouches.Add(new Touch { position = new Vector2(x, y), phase = phase });
+        public static void AddTouch(float x, float y, TouchPhase phase, int finger) =>
+            nextTouches.Add(new Touch { position = new Vector2(x, y), phase = phase, fingerId = finger });
 
         internal static void Clear() {
             held.Clear();

@@ -24,6 +24,10 @@ public class JobTests {
         Assert.Equal(z, v.z, 2);
     }
 
+    /// <summary>Finger 0 starts a swipe, then finger 1 touches far off and holds while finger 0 moves on.</summary>
+    static readonly string[] SecondFingerDown = { "touch 300 200 Began 0", "frame", "touch 340 200 Moved 0", "frame",
+        "touch 340 200 Stationary 0", "touch 600 200 Began 1", "frame", "touch 350 200 Moved 0", "touch 600 200 Stationary 1", "frame" };
+
     static float BarWidth() => float.Parse(GUI.drawn.Single(d => d.StartsWith("Label progressBar")).Split(", ")[2]);
 
     [Fact]
@@ -171,6 +175,11 @@ public class JobTests {
         Run("touch 100 100 Began", "frame", "touch 100 100 Ended", "frame");
         Assert.Equal(1, Script<AudioSource>("TouchInput1").plays);
         Assert.Equal(1, Script<ParticleEmitter>("TouchInput1").emissions);
+        float yaw = Script<TouchInput1>("TouchInput1").x;
+        Run(SecondFingerDown);
+        Assert.Equal(yaw, Script<TouchInput1>("TouchInput1").x, 2);
+        Run("touch 350 200 Stationary 0", "touch 600 200 Ended 1", "frame", "touch 400 200 Moved 0", "frame", "touch 410 200 Moved 0", "frame");
+        Assert.Equal(yaw + 5, Script<TouchInput1>("TouchInput1").x, 2);
     }
 
     [Fact]
@@ -181,6 +190,8 @@ public class JobTests {
         Assert.Equal(1, Script<AudioSource>("TouchInput1").plays);
         Run("touch 61 100 Began", "frame", "touch 61 100 Ended", "frame");
         Assert.Equal(1, Script<ParticleEmitter>("TouchInput_GameDemo").emissions);
+        Run(SecondFingerDown);
+        Assert.Equal(180, Script<TouchInput_GameDemo>("TouchInput_GameDemo").x, 2);
     }
 
     [Fact]
