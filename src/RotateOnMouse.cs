@@ -46,8 +46,8 @@ public class RotateOnMouse : MonoBehaviour {
     object clickedObject;
     Vector3 lastParentPosition, lastCameraPosition;
     Quaternion lastParentRotation, lastCameraRotation;
-    object lastX;
-    object lastY;
+    float lastX;
+    float lastY;
 
     public virtual void Start() {
         x = transform.rotation.eulerAngles.y;
@@ -209,9 +209,8 @@ public class RotateOnMouse : MonoBehaviour {
             transform.rotation = lastParentRotation;
             Camera.main.transform.position = lastCameraPosition;
             Camera.main.transform.rotation = lastCameraRotation;
-            // lastX and lastY are boxed floats, so they must be unboxed as float.
-            x = (float)((float)lastX);
-            y = (float)((float)lastY);
+            x = lastX;
+            y = lastY;
         }
         else {
             Camera.main.transform.position = camProxy.transform.position;
