@@ -186,13 +186,13 @@ public class RotateOnMouse : MonoBehaviour {
         // while an obstacle is within cameraNose of the screen centre.
         if ((Physics.Raycast(ray.origin, ray.direction, out hit)) && (hit.transform.name != "Plane") && (hit.collider.gameObject.renderer) && !(CheckObstacleAhead(new Vector3(Screen.width / 2, Screen.height / 2, 0), cameraNose))) {
             // move towards the point that was clicked on.
-            float y = -(Camera.main.transform.localPosition.z);
-            float z = Vector3.Distance(transform.position, hit.point);
-            // Example: camera 10 back, point 6 away, factor 0.5 gives k = 2, so the proxy ends 2
-            // units behind the pivot after the 2 second move.
-            float k = (y - z) * doubleClickZoomFactor;
+            float cameraDistance = -(Camera.main.transform.localPosition.z);
+            float pointDistance = Vector3.Distance(transform.position, hit.point);
+            // Example: camera 10 back, point 6 away, factor 0.5 gives proxyDistance 2, so the proxy
+            // ends 2 units behind the pivot after the 2 second move.
+            float proxyDistance = (cameraDistance - pointDistance) * doubleClickZoomFactor;
             iTween.MoveTo(gameObject, hit.point, 2);
-            iTween.MoveTo(camProxy, new Boo.Lang.Hash() { { "x", 0 }, { "y", 0 }, { "z", -k },{"time", 2},{"islocal", true } });
+            iTween.MoveTo(camProxy, new Boo.Lang.Hash() { { "x", 0 }, { "y", 0 }, { "z", -proxyDistance },{"time", 2},{"islocal", true } });
 
         }
         moveCameraToProxy();
