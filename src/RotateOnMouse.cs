@@ -86,7 +86,7 @@ public class RotateOnMouse : MonoBehaviour {
                 }
             }
             // on mouse scroll down - zoom out...
-            if (key < 0 && !(Vector3.Distance(new Vector3(0, 0, 0), Camera.main.transform.position) >= maxZoomOut)) { // check that i am not too far from the object
+            if (key < 0 && !(Vector3.Distance(Vector3.zero, Camera.main.transform.position) >= maxZoomOut)) { // check that i am not too far from the object
                 camProxy.transform.Translate(0, 0, key * -(Camera.main.transform.localPosition.z)); // decrease the camera position by "key" units of distance
                 }
 
@@ -112,7 +112,7 @@ public class RotateOnMouse : MonoBehaviour {
                 }
             }
             if (Input.GetMouseButton(1)) {// pan camera mode  - right button
-                if (!(Vector3.Distance(new Vector3(0, 0, 0), Camera.main.transform.position) >= maxZoomOut)) { // check that i am not too far from the object
+                if (!(Vector3.Distance(Vector3.zero, Camera.main.transform.position) >= maxZoomOut)) { // check that i am not too far from the object
 
                     // on right button click - (pan around the object)...
                     if (CheckObstacle(Camera.main.transform.position, Vector3.down, heightLimit)) { // if there is an obstacle down than you are on the floor - move up

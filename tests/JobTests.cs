@@ -88,7 +88,7 @@ public class JobTests {
         Near(0, 1, 0, Find("Pivot").position);
         for (int i = 0; i < 5; i++) Run("scroll -0.5", "frame");
         float far = Find("Main Camera").localPosition.z;
-        Assert.True(Vector3.Distance(new Vector3(0, 0, 0), Find("Main Camera").position) >= 20);
+        Assert.True(Vector3.Distance(Vector3.zero, Find("Main Camera").position) >= 20);
         Run("scroll -0.5", "frame");
         Assert.Equal(far, Find("Main Camera").localPosition.z, 2);
     }
