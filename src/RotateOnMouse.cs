@@ -181,7 +181,7 @@ public class RotateOnMouse : MonoBehaviour {
     public virtual void OnDoubleClick() {
         // find the point that was clicked on..
         Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-        RaycastHit hit = new RaycastHit();
+        RaycastHit hit;
         // Hits on the object named "Plane" or without a renderer are ignored, and so is any click
         // while an obstacle is within cameraNose of the screen centre.
         if ((Physics.Raycast(ray.origin, ray.direction, out hit)) && (hit.transform.name != "Plane") && (hit.collider.gameObject.renderer) && !(CheckObstacleAhead(new Vector3(Screen.width / 2, Screen.height / 2, 0), cameraNose))) {
@@ -220,12 +220,12 @@ public class RotateOnMouse : MonoBehaviour {
 
     public virtual bool CheckObstacleAhead(Vector3 screenPoint, float dist) {
         Ray ray = Camera.main.ScreenPointToRay(screenPoint);
-        RaycastHit hit = new RaycastHit();
+        RaycastHit hit;
         return Physics.Raycast(ray.origin, ray.direction, out hit, dist);
     }
 
     public virtual bool CheckObstacle(Vector3 pos, Vector3 direction, float dist) {
-        RaycastHit hit = new RaycastHit();
+        RaycastHit hit;
         return Physics.Raycast(pos, direction, out hit, dist);
     }
 
