@@ -39,31 +39,31 @@ public class User_Interface : MonoBehaviour {
         }
     }
 
-    public virtual void moveTexture(int tex) {
-        Debug.Log("in moveTexture, got " + tex);
-        if (tex > buttonNames.Length - 1) {
+    public virtual void moveTexture(int index) {
+        Debug.Log("in moveTexture, got " + index);
+        if (index > buttonNames.Length - 1) {
             print("wrong parameter sent to moveTexture");
             return;
         }
         // Pressing the button already shown does nothing.
-        if (tex == curButton)
+        if (index == curButton)
             return;
-        if (tex < slidingTextures.Length) { 
+        if (index < slidingTextures.Length) { 
 		// zIndex grows with every slide so the newest panel draws above the earlier ones.
 		zIndex ++;
 
 		// first off screen
-		Vector3 fromPosition = slidingTextures[tex].transform.position;
+		Vector3 fromPosition = slidingTextures[index].transform.position;
 		fromPosition.x = 1;
-		slidingTextures[tex].transform.position = fromPosition;
+		slidingTextures[index].transform.position = fromPosition;
 		fromPosition.z = zIndex;
-		slidingTextures[tex].transform.position = fromPosition;
+		slidingTextures[index].transform.position = fromPosition;
 		
-		iTween.MoveTo(slidingTextures[tex].gameObject,new Vector3(0,0,zIndex), slideTime);
+		iTween.MoveTo(slidingTextures[index].gameObject,new Vector3(0,0,zIndex), slideTime);
         }else{
             //move all of the textures off screen
-            foreach (GUITexture tex1 in slidingTextures) {
-				iTween.MoveTo(tex1.gameObject,new Vector3(1,0,zIndex), slideTime);
+            foreach (GUITexture tex in slidingTextures) {
+				iTween.MoveTo(tex.gameObject,new Vector3(1,0,zIndex), slideTime);
 			}
 		}
     }
